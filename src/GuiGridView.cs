@@ -37,7 +37,11 @@ namespace Calvelin.Scaner.SS
 				DataGridViewColumn column;
 				if (item.ItemType == ItemType.Checked)
 				{
-					column = new DataGridViewCheckBoxColumn();
+					// The cells hold the item's own On and Off texts.
+					DataGridViewCheckBoxColumn check = new DataGridViewCheckBoxColumn();
+					check.TrueValue = OnOffList.GetParameterTable()[1].szDisp;
+					check.FalseValue = OnOffList.GetParameterTable()[0].szDisp;
+					column = check;
 				}
 				else if (item.GetGuiChoices() != null)
 				{
@@ -68,12 +72,7 @@ namespace Calvelin.Scaner.SS
 				grid.Rows.Add();
 				ItemClass[] gui = items[row].GuiItems;
 				for (int col = 0; col < gui.Length; col++)
-				{
-					if (gui[col].ItemType == ItemType.Checked)
-						grid[col, row].Value = ((CheckBoxItem)gui[col]).Value;
-					else
-						grid[col, row].Value = gui[col].ToGuiString();
-				}
+					grid[col, row].Value = gui[col].ToGuiString();
 				grid.Rows[row].HeaderCell.Value = items[row].RowHeader(row);
 			}
 		}
@@ -173,7 +172,8 @@ namespace Calvelin.Scaner.SS
 
 		#region Support functions
 		/// <summary>
-		/// The text an item takes for a cell's value: a checkbox's true or false becomes On or Off.
+		/// The text an item takes for a cell's value: a checkbox's true or false, as a copy may
+		/// give it, becomes On or Off.
 		/// </summary>
 		private static string GuiText(ItemClass item, object value)
 		{
