@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace Calvelin.Scaner.SS
@@ -37,11 +38,8 @@ namespace Calvelin.Scaner.SS
 				DataGridViewColumn column;
 				if (item.ItemType == ItemType.Checked)
 				{
-					// The cells hold the item's own On and Off texts.
-					DataGridViewCheckBoxColumn check = new DataGridViewCheckBoxColumn();
-					check.TrueValue = OnOffList.GetParameterTable()[1].szDisp;
-					check.FalseValue = OnOffList.GetParameterTable()[0].szDisp;
-					column = check;
+					column = new DataGridViewCheckBoxColumn();
+					column.CellTemplate = new OnOffCell();
 				}
 				else if (item.GetGuiChoices() != null)
 				{
@@ -72,13 +70,18 @@ namespace Calvelin.Scaner.SS
 				grid.Rows.Add();
 				ItemClass[] gui = items[row].GuiItems;
 				for (int col = 0; col < gui.Length; col++)
-					grid[col, row].Value = gui[col].ToGuiString();
+				{
+					if (gui[col].ItemType == ItemType.Checked)
+						grid[col, row].Value = ((CheckBoxItem)gui[col]).Value;
+					else
+						grid[col, row].Value = gui[col].ToGuiString();
+				}
 				grid.Rows[row].HeaderCell.Value = items[row].RowHeader(row);
 			}
 		}
 		/// <summary>
-		/// Takes every changed cell back into its item. A cell that its item refuses gets the
-		/// item's value again, and a message says so.
+		/// Takes every changed cell back into its item, and shows the item's value again. A cell
+		/// that its item refuses gets a message.
 		/// </summary>
 		public void GetFormControl()
 		{
@@ -88,10 +91,10 @@ namespace Calvelin.Scaner.SS
 				for (int col = 0; col < gui.Length; col++)
 				{
 					string text = GuiText(gui[col], grid[col, row].Value);
-					if (text == gui[col].ToGuiString() || gui[col].FromGui(text))
-						continue;
+					bool bTaken = text == gui[col].ToGuiString() || gui[col].FromGui(text);
 					grid[col, row].Value = gui[col].ToGuiString();
-					SentinelMessage.Show(gui[col] is FrequencyItem ? SntlMsgId.InvalidFrequency : SntlMsgId.FailureOperation, text);
+					if (!bTaken)
+						SentinelMessage.Show(gui[col] is FrequencyItem ? SntlMsgId.InvalidFrequency : SntlMsgId.FailureOperation, text);
 				}
 			}
 		}
@@ -172,8 +175,7 @@ namespace Calvelin.Scaner.SS
 
 		#region Support functions
 		/// <summary>
-		/// The text an item takes for a cell's value: a checkbox's true or false, as a copy may
-		/// give it, becomes On or Off.
+		/// The text an item takes for a cell's value: a checkbox's true or false becomes On or Off.
 		/// </summary>
 		private static string GuiText(ItemClass item, object value)
 		{
@@ -184,5 +186,19 @@ namespace Calvelin.Scaner.SS
 			return text;
 		}
 		#endregion
+	}
+
+	/// <summary>
+	/// A checkbox cell that copies to the clipboard as On or Off, the text its item takes back.
+	/// </summary>
+	internal class OnOffCell : DataGridViewCheckBoxCell
+	{
+		protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle,
+			TypeConverter valueTypeConverter, TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
+		{
+			if ((context & DataGridViewDataErrorContexts.ClipboardContent) != 0)
+				return OnOffList.GetParameterTable()[true.Equals(value) ? 1 : 0].szDisp;
+			return base.GetFormattedValue(value, rowIndex, ref cellStyle, valueTypeConverter, formattedValueTypeConverter, context);
+		}
 	}
 }

@@ -48,10 +48,10 @@ namespace Calvelin.Scaner.SS.Tests
 			Assert.Equal(new[] { "Frequency", "Lockout", "Delay", "Priority" },
 				new[] { grid.Columns[0].HeaderText, grid.Columns[1].HeaderText, grid.Columns[2].HeaderText, grid.Columns[3].HeaderText });
 			Assert.Equal("146.5200", grid[0, 0].Value);
-			Assert.Equal("On", grid[1, 0].Value);
+			Assert.Equal(true, grid[1, 0].Value);
 
 			grid[0, 1].Value = "162.55";
-			grid[1, 1].Value = "On";
+			grid[1, 1].Value = true;
 			using (Dialogs dialogs = new Dialogs())
 			{
 				panel.GetFormControl();
