@@ -70,12 +70,7 @@ namespace Calvelin.Scaner.SS
 				grid.Rows.Add();
 				ItemClass[] gui = items[row].GuiItems;
 				for (int col = 0; col < gui.Length; col++)
-				{
-					if (gui[col].ItemType == ItemType.Checked)
-						grid[col, row].Value = ((CheckBoxItem)gui[col]).Value;
-					else
-						grid[col, row].Value = gui[col].ToGuiString();
-				}
+					ShowCell(col, row, gui[col]);
 				grid.Rows[row].HeaderCell.Value = items[row].RowHeader(row);
 			}
 		}
@@ -92,7 +87,7 @@ namespace Calvelin.Scaner.SS
 				{
 					string text = GuiText(gui[col], grid[col, row].Value);
 					bool bTaken = text == gui[col].ToGuiString() || gui[col].FromGui(text);
-					grid[col, row].Value = gui[col].ToGuiString();
+					ShowCell(col, row, gui[col]);
 					if (!bTaken)
 						SentinelMessage.Show(gui[col] is FrequencyItem ? SntlMsgId.InvalidFrequency : SntlMsgId.FailureOperation, text);
 				}
@@ -116,6 +111,7 @@ namespace Calvelin.Scaner.SS
 		/// </summary>
 		public void Paste(string text)
 		{
+			GetFormControl();
 			if (grid.CurrentCell == null)
 				throw new ApplicationException(SentinelMessage.GetMessage(SntlMsgId.ErrorNonSelectedCell));
 			int row0 = grid.CurrentCell.RowIndex;
@@ -151,6 +147,7 @@ namespace Calvelin.Scaner.SS
 		/// </summary>
 		public void Clear()
 		{
+			GetFormControl();
 			List<int> rows = new List<int>();
 			foreach (DataGridViewCell cell in grid.SelectedCells)
 			{
@@ -174,6 +171,16 @@ namespace Calvelin.Scaner.SS
 		#endregion
 
 		#region Support functions
+		/// <summary>
+		/// Shows an item in its cell: a checkbox cell takes the item's bool, any other its text.
+		/// </summary>
+		private void ShowCell(int col, int row, ItemClass item)
+		{
+			if (item.ItemType == ItemType.Checked)
+				grid[col, row].Value = ((CheckBoxItem)item).Value;
+			else
+				grid[col, row].Value = item.ToGuiString();
+		}
 		/// <summary>
 		/// The text an item takes for a cell's value: a checkbox's true or false becomes On or Off.
 		/// </summary>

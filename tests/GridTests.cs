@@ -59,6 +59,7 @@ namespace Calvelin.Scaner.SS.Tests
 			}
 			Assert.Equal(1625500u, bank.ChannelList[1].Frequency.Value);
 			Assert.True(bank.ChannelList[1].Lockout.Value);
+			Assert.Equal(true, grid[1, 1].Value);
 			Assert.True(Database.IsModified());
 
 			Database.ClearModified();
@@ -84,10 +85,14 @@ namespace Calvelin.Scaner.SS.Tests
 			Assert.Equal(50, lines.Length);
 			Assert.Equal("146.5200\tOn\t-\tOff", lines[0]);
 
-			// What Copy gave pastes back: the second row takes the first row's values.
+			// What Copy gave pastes back: the second row takes the first row's values, and an edit
+			// typed in another row is kept.
 			Select(1);
+			grid[0, 5].Value = "162.55";
 			Clipboard.SetText(lines[0]);
 			Click("pasteToolStripMenuItem");
+			Assert.Equal(1625500u, bank.ChannelList[5].Frequency.Value);
+			Assert.Equal("162.5500", grid[0, 5].Value);
 			Assert.Equal("146.5200", bank.ChannelList[1].Frequency.ToString());
 			Assert.True(bank.ChannelList[1].Lockout.Value);
 		}
