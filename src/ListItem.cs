@@ -27,8 +27,7 @@ namespace Calvelin.Scaner.SS
 		public override string ToString() {
 			int n = this.DefaultIndex;
 
-			// This bound allows value == table.Length, unlike ToFileString and ToRmtString.
-			if (0 <= value && value <= table.Length) {
+			if (0 <= value && value < table.Length) {
 				n = value;
 			}
 			return table[n].szDisp;

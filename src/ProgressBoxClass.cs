@@ -168,7 +168,7 @@ namespace Calvelin.Scaner.SS
 				if (bProcessCloseRequest && nProcessClosePassword == 19700914)
 					Application.Exit();
 				if (szId_Cancel != SntlMsgId.Empty)
-					SentinelMessage.Show(szId_Failure);
+					SentinelMessage.Show(szId_Cancel);
 				DialogResult = DialogResult.Cancel;
 			}
 
@@ -232,7 +232,7 @@ namespace Calvelin.Scaner.SS
 			// 
 			// Cancel_Button
 			// 
-			this.Cancel_Button.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.Cancel_Button.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.Cancel_Button.Location = new System.Drawing.Point(197, 89);
 			this.Cancel_Button.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
 			this.Cancel_Button.Name = "Cancel_Button";

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Windows.Forms;
 using Calvelin.Scaner.SS;
 using Xunit;
 
@@ -69,6 +70,20 @@ namespace Calvelin.Scaner.SS.Tests
 				Assert.Equal(new[] { "VOL", "7" }, Answer(scanner, "VOL"));
 				Assert.Equal(new[] { "SSP", "5" }, Answer(scanner, "SSP,5"));
 				Assert.Equal(new[] { "SCG" }, Answer(scanner, "SCG"));
+			}
+		}
+
+		[Fact]
+		public void CancelKeepsTheBoxUntilTheReadStops()
+		{
+			using (StandIn scanner = new StandIn())
+			using (Dialogs dialogs = new Dialogs())
+			{
+				AccessHomePatrolForm read = new AccessHomePatrolForm(false, scanner.PortName);
+				read.Shown += (s, e) => ((Button)read.Controls["Cancel_Button"]).PerformClick();
+				Assert.Equal(DialogResult.Cancel, read.ShowDialog());
+				// The work has ended and told the user before the box gives the caller back the port.
+				Assert.Single(dialogs.Texts);
 			}
 		}
 
