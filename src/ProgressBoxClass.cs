@@ -30,8 +30,9 @@ namespace Calvelin.Scaner.SS
 		//----------------------------------
 		public bool IsInitializeRequest()
 		{
-			// This is set only after a successful read from the scanner, so the caller can tell
-			// that the database was replaced by the scanner's contents.
+			// This is set after a read from the scanner that ran to its end or was cancelled, so the
+			// caller can tell that the database was replaced, wholly or in part, by the scanner's
+			// contents.
 			return bInitialRequest;
 		}
 
