@@ -34,7 +34,7 @@ namespace Calvelin.Scaner.SS
 					// gives 2*50+4+1 = 105.
 					int n = i * ChannelInBank + j + 1;
 					hpdbCFrequency fCh = new hpdbCFrequency(conventionalBank);
-					fCh.GridRowHeade = "CH" + n.ToString("d3");
+					fCh.GridRowHeader = "CH" + n.ToString("d3");
 					fCh.MyId.Value = n;
 					conventionalBank.ChannelList.Add(fCh);
 				}

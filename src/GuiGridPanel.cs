@@ -24,11 +24,11 @@ namespace Calvelin.Scaner.SS
         ToolStripMenuItem CleanToolStripMenuItem;
         GuiGridView<TParent, TChildren> guiDataGrid;
 
-        public GuiGridPanel(TParent Parent, List<TChildren> itmes, int MaxSubItems, bool bEnableCleanChannelMenu)
+        public GuiGridPanel(TParent Parent, List<TChildren> items, int MaxSubItems, bool bEnableCleanChannelMenu)
         {
             InitializeComponent();
             this.ParentNode = Parent;
-            this.Items = itmes;
+            this.Items = items;
             this.MaxSubItems = MaxSubItems;
             guiDataGrid = new GuiGridView<TParent, TChildren>(this.dataGrid, null, this.ParentNode, this.Items, false);
             // The clear item is found by its Name, so renaming it in InitializeComponent turns

@@ -57,18 +57,18 @@ namespace Calvelin.Scaner.SS
 	}
 	#endregion
 
-	#region CcModetem
+	#region CcModeItem
 	/// <summary>
 	/// Close call mode
 	/// </summary>
-	public class CcModetem : ListItem
+	public class CcModeItem : ListItem
 	{
 		static readonly ParameterTable[] Modes = new ParameterTable[] {
 				new ParameterTable("Off", "Off", "0"),
 				new ParameterTable("Priority", "Priority", "1"),
 				new ParameterTable("DND", "DND", "2")
 			};
-		public CcModetem(ParamDb_Node owner) : base(owner){
+		public CcModeItem(ParamDb_Node owner) : base(owner){
 			this.TitleName = "Close Call";
 			this.DefaultIndex = 0;
 			this.table = Modes;

@@ -72,13 +72,13 @@ namespace Calvelin.Scaner.SS
 		/// The extra text goes after a blank line, below the fixed message, e.g. "Writing to
 		/// scanner failed.\n\nNo response from scanner.".
 		/// </summary>
-		internal static DialogResult Show(SntlMsgId MsgID, string AdditiveIinformation)
+		internal static DialogResult Show(SntlMsgId MsgID, string AdditionalInformation)
         {
-			return Show(MessageDictionary[(SntlMsgId)MsgID] + "\n\n" + AdditiveIinformation, SntlMsgLevel.Error);
+			return Show(MessageDictionary[(SntlMsgId)MsgID] + "\n\n" + AdditionalInformation, SntlMsgLevel.Error);
 		}
-		internal static DialogResult Show(SntlMsgId MsgID, SntlMsgLevel Level, string AdditiveIinformation)
+		internal static DialogResult Show(SntlMsgId MsgID, SntlMsgLevel Level, string AdditionalInformation)
         {
-			return Show(MessageDictionary[(SntlMsgId)MsgID] + "\n\n" + AdditiveIinformation, Level);
+			return Show(MessageDictionary[(SntlMsgId)MsgID] + "\n\n" + AdditionalInformation, Level);
 		}
 		internal static DialogResult Show(SntlMsgId MsgID, SntlMsgLevel Level)
 		{

@@ -65,10 +65,10 @@ namespace Calvelin.Scaner.SS
 		}
 		#endregion
 
-		public string GridRowHeade { get; set; }
+		public string GridRowHeader { get; set; }
 		public override string RowHeader(int row)
 		{
-			return this.GridRowHeade;
+			return this.GridRowHeader;
 		}
 	}
 }
