@@ -82,9 +82,9 @@ namespace Calvelin.Scaner.SS
 			int chNo;
 			// Parameter[1] holds the channel number 1..500, global across all banks.
 			if (CmdTag=="C-Freq" && Parameter.Length>2 && int.TryParse(Parameter[1], out chNo)){
-				hpdbCFrequency chG1 = GetChannel(chNo);
-				if (chG1!=null){
-					chG1.ReadFile(CmdTag, Parameter);
+				hpdbCFrequency channel = GetChannel(chNo);
+				if (channel!=null){
+					channel.ReadFile(CmdTag, Parameter);
 				}
 			}
 		}

@@ -96,7 +96,7 @@ namespace Calvelin.Scaner.SS
 
 		public override void WriteToTarget(BackgroundWorker worker, DoWorkEventArgs e, Remote rmt)
 		{
-			int j = this.FrequenciesList.Count;
+			int nTotal = this.FrequenciesList.Count;
 			int nLastPercent = 0;
 			int n = 0;
 			this.SioCommand = "LOF";
@@ -109,7 +109,7 @@ namespace Calvelin.Scaner.SS
 				n++;
 				// The percentage is rounded to the nearest whole percent, e.g. 1 of 3 gives
 				// (333+5)/10 = 33.
-				int nCurrentPercent = (n * 1000 / j + 5) / 10;
+				int nCurrentPercent = (n * 1000 / nTotal + 5) / 10;
 				if (nCurrentPercent != nLastPercent){
 					nLastPercent = nCurrentPercent;
 					worker.ReportProgress(nLastPercent);

@@ -32,13 +32,13 @@ namespace Calvelin.Scaner.SS
 			// The array is sized to the ten names in ServiceRangeName.
 			CheckBoxItem[] items = new CheckBoxItem[10];
 			for (int i = 0; i < ServiceRangeName.Length; i++){
-				ss_ServiceBank fi = new ss_ServiceBank(this);
-				fi.MyId.Value = i + 1;
-				fi.NameTag.FromFile(ServiceRangeName[i]);
-				BankList.Add(fi);
-				items[i] = fi.Lockout;
+				ss_ServiceBank bank = new ss_ServiceBank(this);
+				bank.MyId.Value = i + 1;
+				bank.NameTag.FromFile(ServiceRangeName[i]);
+				BankList.Add(bank);
+				items[i] = bank.Lockout;
 				// The service lockout checkboxes share each bank's Lockout item.
-				fi.Lockout.Title = ServiceRangeName[i];
+				bank.Lockout.Title = ServiceRangeName[i];
 			}
 
 			this.SrchBanksAvoid = new CheckBoxListItem(this);

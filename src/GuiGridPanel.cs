@@ -101,8 +101,8 @@ namespace Calvelin.Scaner.SS
                 {
                     // A new child is built only to read its Title for the message.
                     TChildren child = new TChildren();
-                    string strStepDisp = "( Max " + child.Title + " are " + MaxSubItems.ToString() + ". )";
-                    SentinelMessage.Show(SntlMsgId.OverLimit, strStepDisp);
+                    string strLimitDisp = "( Max " + child.Title + " are " + MaxSubItems.ToString() + ". )";
+                    SentinelMessage.Show(SntlMsgId.OverLimit, strLimitDisp);
                     // Delete from the last row down to index MaxSubItems, so the lower indices
                     // stay valid; with a limit of 8 and 11 rows, rows 10, 9 and 8 are removed.
                     for ( int i = view.Rows.Count; i > MaxSubItems ; i-- )
@@ -159,7 +159,7 @@ namespace Calvelin.Scaner.SS
                 this.copyToolStripMenuItem,
                 this.pasteToolStripMenuItem,
                 this.CleanToolStripMenuItem});
-            this.contextMenu.Name = "dcvy_ContextMenu";
+            this.contextMenu.Name = "contextMenu";
             this.contextMenu.Size = new System.Drawing.Size(178, 92);
             // 
             // selectAllToolStripMenuItem

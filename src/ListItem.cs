@@ -66,12 +66,12 @@ namespace Calvelin.Scaner.SS
 
 			// When there is no exact text match, the input is compared numerically within 0.00001,
 			// e.g. "2.0" matches "2".
-			decimal nPargA;
-			if (Decimal.TryParse(a, out nPargA)) {
+			decimal nInput;
+			if (Decimal.TryParse(a, out nInput)) {
 				for (int i = 0; i < table.Length; i++) {
-					decimal nFargT;
-					if (Decimal.TryParse(table[i].szDisp, out nFargT)){
-						if (Math.Abs(nPargA - nFargT) < 0.00001M){
+					decimal nEntry;
+					if (Decimal.TryParse(table[i].szDisp, out nEntry)){
+						if (Math.Abs(nInput - nEntry) < 0.00001M){
 							if (value != i) {
 								this.owner.Modified = true;
 								value = i;
@@ -127,24 +127,24 @@ namespace Calvelin.Scaner.SS
 		}
 
 		public override System.Collections.Generic.List<string> GetGuiChoices() {
-			System.Collections.Generic.List<string> LIST = new System.Collections.Generic.List<string>();
+			System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>();
 
 			foreach (ParameterTable entry in table) {
-				LIST.Add(entry.szDisp);
+				list.Add(entry.szDisp);
 			}
-			return LIST;
+			return list;
 		}
 		#endregion
 
 		#region Equatable
 		public override int Compare(ItemClass item)
 		{
-			ListItem ch = item as ListItem;
-			if (ch == null){
+			ListItem other = item as ListItem;
+			if (other == null){
 				return 1;
 			}
 			bool xActive = this.IsActive();
-			bool yActive = ch.IsActive();
+			bool yActive = other.IsActive();
 			if (!xActive && !yActive){
 				return 0;
 			}
@@ -155,7 +155,7 @@ namespace Calvelin.Scaner.SS
 				return 1;
 			}
 			// Active items order by table index, not by their text.
-			return this.value - ch.value;
+			return this.value - other.value;
 		}
 		#endregion
 	}

@@ -251,8 +251,8 @@ namespace Calvelin.Scaner.SS
 			int n;
 			string s;
 			string my_name = Title;
-			string[] my_n = my_name.Split(' ');
-			int my_length = my_n.Length;
+			string[] my_words = my_name.Split(' ');
+			int my_length = my_words.Length;
 
 			List<int> alist = new List<int>();
 			foreach (T org in ExistNames)
@@ -260,11 +260,11 @@ namespace Calvelin.Scaner.SS
 				s = org.ToString();
 				if (!string.IsNullOrEmpty(s))
 				{
-					my_n = s.Split(' ');
-					int length = my_n.Length;
+					my_words = s.Split(' ');
+					int length = my_words.Length;
 					// A name counts only if it starts with the Title, has exactly one more
 					// space-separated word, and that last word parses as an integer.
-					if (length == my_length + 1 && s.IndexOf(my_name) == 0 && Int32.TryParse(my_n[length - 1], out n))		// 後ろの方が数値か ... "System Rx 0208"
+					if (length == my_length + 1 && s.IndexOf(my_name) == 0 && Int32.TryParse(my_words[length - 1], out n))		// 後ろの方が数値か ... "System Rx 0208"
 						alist.Add(n);
 				}
 			}

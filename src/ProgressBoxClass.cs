@@ -39,9 +39,9 @@ namespace Calvelin.Scaner.SS
 		//----------------------------------
 		//	Protected
 		//----------------------------------
-		protected SntlMsgId szId_Complete;
-		protected SntlMsgId szId_Failure;
-		protected SntlMsgId szId_Cancel;
+		protected SntlMsgId MsgId_Complete;
+		protected SntlMsgId MsgId_Failure;
+		protected SntlMsgId MsgId_Cancel;
 
 		/// <summary>
 		/// Each stage index has a message and a share of the bar at the same position. The shares
@@ -151,14 +151,14 @@ namespace Calvelin.Scaner.SS
 				}
 				if (Message == null)
 				{
-					if (szId_Complete != SntlMsgId.Empty)
-						SentinelMessage.Show(szId_Complete, SntlMsgLevel.Information);
+					if (MsgId_Complete != SntlMsgId.Empty)
+						SentinelMessage.Show(MsgId_Complete, SntlMsgLevel.Information);
 					DialogResult = DialogResult.OK;
 				}
 				else
 				{
-					if (szId_Failure != SntlMsgId.Empty)
-						SentinelMessage.Show(szId_Failure, Message);
+					if (MsgId_Failure != SntlMsgId.Empty)
+						SentinelMessage.Show(MsgId_Failure, Message);
 					DialogResult = DialogResult.Cancel;
 				}
 			}
@@ -168,8 +168,8 @@ namespace Calvelin.Scaner.SS
 				// value are set.
 				if (bProcessCloseRequest && nProcessClosePassword == 19700914)
 					Application.Exit();
-				if (szId_Cancel != SntlMsgId.Empty)
-					SentinelMessage.Show(szId_Cancel);
+				if (MsgId_Cancel != SntlMsgId.Empty)
+					SentinelMessage.Show(MsgId_Cancel);
 				DialogResult = DialogResult.Cancel;
 			}
 
@@ -386,9 +386,9 @@ namespace Calvelin.Scaner.SS
 												16,
 												45,
 												 0 };
-				szId_Complete = SntlMsgId.CompleteWritingToTarget;
-				szId_Failure = SntlMsgId.FailureWriteToTarget;
-				szId_Cancel = SntlMsgId.ConfirmRestoreSetting;
+				MsgId_Complete = SntlMsgId.CompleteWritingToTarget;
+				MsgId_Failure = SntlMsgId.FailureWriteToTarget;
+				MsgId_Cancel = SntlMsgId.ConfirmRestoreSetting;
 			}
 			else
 			{
@@ -413,9 +413,9 @@ namespace Calvelin.Scaner.SS
 											5,
 											86,
 											0 };
-				szId_Complete = SntlMsgId.CompleteReadingFormTarget;
-				szId_Failure = SntlMsgId.FailureReadingFormTarget;
-				szId_Cancel = SntlMsgId.ConfirmRestoreSetting;
+				MsgId_Complete = SntlMsgId.CompleteReadingFormTarget;
+				MsgId_Failure = SntlMsgId.FailureReadingFormTarget;
+				MsgId_Cancel = SntlMsgId.ConfirmRestoreSetting;
 			}
 
 			ProgressMessages.Clear();
@@ -533,9 +533,9 @@ namespace Calvelin.Scaner.SS
 			Message[PortNames.Length] = "Complete";
 			Percentage[PortNames.Length] = 0;
 
-			szId_Complete = SntlMsgId.DetectedComPort;
-			szId_Failure = SntlMsgId.DidntDetectComPort;
-			szId_Cancel = SntlMsgId.ConfirmRestoreSetting;
+			MsgId_Complete = SntlMsgId.DetectedComPort;
+			MsgId_Failure = SntlMsgId.DidntDetectComPort;
+			MsgId_Cancel = SntlMsgId.ConfirmRestoreSetting;
 
 			ProgressMessages.Clear();
 			ProgressMessages.AddRange(Message);

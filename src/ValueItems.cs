@@ -84,7 +84,7 @@ namespace Calvelin.Scaner.SS
 
 		public AlphaTagItem(ParamDb_Node owner) : base(owner){
 			this.TitleName = "Name";
-			this.fleMaxLength = 16;
+			this.editorMaxLength = 16;
 		}
 
 		public override string ToString() {

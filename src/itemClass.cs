@@ -76,32 +76,32 @@ namespace Calvelin.Scaner.SS
 		#region Control property
 		public virtual int MaxLength {
 			get{
-				// A zero fleMaxLength means no editor limit was set, so the item width is used
+				// A zero editorMaxLength means no editor limit was set, so the item width is used
 				// instead.
-				if (fleMaxLength == 0) {
+				if (editorMaxLength == 0) {
 					return GetWidth();
 				} else {
-					return fleMaxLength;
+					return editorMaxLength;
 				}
 			}
 		}
-		protected string fleTitleName;
+		protected string editorTitleName;
 
 		public virtual string GetEditorTitle()
 		{
-			// A null fleTitleName falls back to the column title.
-			if (fleTitleName == null){
+			// A null editorTitleName falls back to the column title.
+			if (editorTitleName == null){
 				return TitleName;
 			} else {
-				return fleTitleName;
+				return editorTitleName;
 			}
 		}
-		protected int fleMaxLength;
+		protected int editorMaxLength;
 
 		public virtual void SetEditorTitle(string sz)
 		{
-			if (fleTitleName != sz){
-				fleTitleName = sz;
+			if (editorTitleName != sz){
+				editorTitleName = sz;
 			}
 		}
 		public bool RefreshEditorRequest { get; set; }
