@@ -26,11 +26,11 @@ namespace Calvelin.Scaner.SS
 		{
 			ChannelDatabase = new ChannelDb();
 			GlobalOption = new DbGlobalOption(null);
-			ServiceSearch = new DbServiceSearch((ParamDb_Node)null);
-			CustomSearch = new BC125AT_SS.DbCustomSearch((ParamDb_Node)null);
+			ServiceSearch = new DbServiceSearch(null);
+			CustomSearch = new BC125AT_SS.DbCustomSearch(null);
 			CloseCall = new DbCloseCall(null);
 			GeneralSearch = new DbSearchOption(null);
-			SearchLockouts = new DbSearchLockoutList((ParamDb_Node)null);
+			SearchLockouts = new DbSearchLockoutList(null);
 
 			RootNodes = new ParamDb_Node[] {
 					GlobalOption ,

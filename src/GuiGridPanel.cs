@@ -63,16 +63,15 @@ namespace Calvelin.Scaner.SS
          {
              try
              {
-                 DataGridView view = this.dataGrid;
                  // Commit the cell being edited so the copied text holds its current value.
-                 view.EndEdit();
+                 dataGrid.EndEdit();
                  // A null result means no cell is selected; it is thrown as a message so it shows
                  // through the same failure dialog.
-                 if (view.GetClipboardContent() == null)
+                 if (dataGrid.GetClipboardContent() == null)
                 {
                     throw new ApplicationException(SentinelMessage.GetMessage(SntlMsgId.ErrorNonSelectedCell));
                  }
-                 Clipboard.SetDataObject(view.GetClipboardContent());
+                 Clipboard.SetDataObject(dataGrid.GetClipboardContent());
              }
              catch (Exception exception)
              {
@@ -94,10 +93,9 @@ namespace Calvelin.Scaner.SS
             // the limit.
             try
             {
-                DataGridView view = this.dataGrid;
                 // Paste can grow the grid past the limit, so the surplus rows are trimmed after
                 // the paste instead of the clipboard text being checked first.
-                if (view.Rows.Count > MaxSubItems)
+                if (dataGrid.Rows.Count > MaxSubItems)
                 {
                     // A new child is built only to read its Title for the message.
                     TChildren child = new TChildren();
@@ -105,7 +103,7 @@ namespace Calvelin.Scaner.SS
                     SentinelMessage.Show(SntlMsgId.OverLimit, strLimitDisp);
                     // Delete from the last row down to index MaxSubItems, so the lower indices
                     // stay valid; with a limit of 8 and 11 rows, rows 10, 9 and 8 are removed.
-                    for ( int i = view.Rows.Count; i > MaxSubItems ; i-- )
+                    for ( int i = dataGrid.Rows.Count; i > MaxSubItems ; i-- )
                     {
                         guiDataGrid.Delete(i - 1);
                     }

@@ -160,8 +160,6 @@ namespace Calvelin.Scaner.SS
 		{
 			// This always returns null, so the base node never receives file lines in
 			// Database.Load. Subclasses must override it to take part.
-			List<string> ItemTags = new List<string>();
-			ItemTags.Add(this.CommandTag);
 			return null;
 		}
 
@@ -276,7 +274,6 @@ namespace Calvelin.Scaner.SS
 
 			n++;
 			s = Title + " " + n.ToString("0000");
-			alist.Clear();
 			return s;
 		}
 

@@ -128,9 +128,8 @@ namespace Calvelin.Scaner.SS
 			{
 				// A plain percentage fills part of the current stage's share, rounded. For
 				// example, offset 23, share 9 and 50% give 23 + (int)(4.5 + 0.5) = 28.
-				int last_offset = CurrentOffset;
 				int percentage = ProgressPercentages[CurrentStage];
-				int update_percentage =  last_offset + (int)(percentage * e.ProgressPercentage / 100.0 + 0.5);
+				int update_percentage =  CurrentOffset + (int)(percentage * e.ProgressPercentage / 100.0 + 0.5);
 				if (update_percentage > 100)
 					update_percentage = 100;
 				progressBar1.Value = update_percentage;
@@ -431,10 +430,8 @@ namespace Calvelin.Scaner.SS
 			Remote rmt = null;
 			try
 			{
-				int i = 0;
-				// i is not used after this line. The later Report(0) restarts the first stage once
-				// the handshake is done.
-				Worker.ReportProgress(0, new Report(i++));
+				// The later Report(0) restarts the first stage once the handshake is done.
+				Worker.ReportProgress(0, new Report(0));
 
 				// SIO測定
 				rmt = new Remote();
@@ -546,12 +543,11 @@ namespace Calvelin.Scaner.SS
 		}
 		public override void AsynchronizeMain(BackgroundWorker Worker, DoWorkEventArgs Event)
 		{
-			Remote rmt = null;
 			int i = 0;
 			string model_name = null;
 			// One Remote is reused for every port and closed after each probe, so a failed port
 			// does not stop the scan.
-			rmt = new Remote();
+			Remote rmt = new Remote();
 			foreach (string PortName in PortNames)
 			{
 				Worker.ReportProgress(0, new Report(i++));

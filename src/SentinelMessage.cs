@@ -58,7 +58,7 @@ namespace Calvelin.Scaner.SS
 
 		internal static string GetMessage(SntlMsgId code)
 		{
-			return MessageDictionary[(SntlMsgId)code];
+			return MessageDictionary[code];
 		}
 		/// <summary>
 		/// With no level given, the message is shown as an error with only an OK button, and the
@@ -66,7 +66,7 @@ namespace Calvelin.Scaner.SS
 		/// </summary>
 		internal static void Show(SntlMsgId MsgID)
         {
-			Show(MessageDictionary[(SntlMsgId)MsgID], SntlMsgLevel.Error);
+			Show(MessageDictionary[MsgID], SntlMsgLevel.Error);
 		}
 		/// <summary>
 		/// The extra text goes after a blank line, below the fixed message, e.g. "Writing to
@@ -74,15 +74,15 @@ namespace Calvelin.Scaner.SS
 		/// </summary>
 		internal static DialogResult Show(SntlMsgId MsgID, string AdditionalInformation)
         {
-			return Show(MessageDictionary[(SntlMsgId)MsgID] + "\n\n" + AdditionalInformation, SntlMsgLevel.Error);
+			return Show(MessageDictionary[MsgID] + "\n\n" + AdditionalInformation, SntlMsgLevel.Error);
 		}
 		internal static DialogResult Show(SntlMsgId MsgID, SntlMsgLevel Level, string AdditionalInformation)
         {
-			return Show(MessageDictionary[(SntlMsgId)MsgID] + "\n\n" + AdditionalInformation, Level);
+			return Show(MessageDictionary[MsgID] + "\n\n" + AdditionalInformation, Level);
 		}
 		internal static DialogResult Show(SntlMsgId MsgID, SntlMsgLevel Level)
 		{
-			return Show(MessageDictionary[(SntlMsgId)MsgID], Level);
+			return Show(MessageDictionary[MsgID], Level);
 		}
 		internal static DialogResult Show(string Message)
         {
@@ -132,8 +132,7 @@ namespace Calvelin.Scaner.SS
 		{
 			if (Database.IsModified())
 			{
-				string msg =
-					"Save changes to \"" + Filename + "\"?";
+				string msg;
 
 				// An empty or null Filename means the data has no file yet, so the prompt does not
 				// show an empty pair of quotes.
@@ -167,7 +166,7 @@ namespace Calvelin.Scaner.SS
 				return DialogResult.No;
 
 			return MessageBox.Show(
-				"Selected " + count.ToString() + " " + delete.Title.ToString() + "(s) will be cleared. OK?",
+				"Selected " + count.ToString() + " " + delete.Title + "(s) will be cleared. OK?",
 				"SR30C SS",
 				MessageBoxButtons.YesNo,
 				MessageBoxIcon.Exclamation);
