@@ -188,7 +188,7 @@ namespace Calvelin.Scaner.SS
 		/// <param name="index"></param>
 		/// <returns></returns>
 		private hpdbConventional GetBank(int index){
-			if (1 <= index && index <= 10) {
+			if (1 <= index && index <= SystemList.Count) {
 				index--;
 				return SystemList[index] as hpdbConventional;
 			}

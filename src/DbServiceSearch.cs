@@ -29,8 +29,7 @@ namespace Calvelin.Scaner.SS
 		public DbServiceSearch(ParamDb_Node parent) : base(parent) {
 			this.Sdbn_Level = SDBN_LEVEL.Root;
 
-			// The array is sized to the ten names in ServiceRangeName.
-			CheckBoxItem[] items = new CheckBoxItem[10];
+			CheckBoxItem[] items = new CheckBoxItem[ServiceRangeName.Length];
 			for (int i = 0; i < ServiceRangeName.Length; i++){
 				ss_ServiceBank bank = new ss_ServiceBank(this);
 				bank.MyId.Value = i + 1;
@@ -87,7 +86,7 @@ namespace Calvelin.Scaner.SS
 		private ss_ServiceBank SearchBank(int bankno)
 		{
 			// Bank numbers are 1-based, 1..10. Any other value returns null.
-			if (1 <= bankno && bankno <= 10){
+			if (1 <= bankno && bankno <= BankList.Count){
 				return this.BankList[bankno - 1];
 			}
 			return null;
