@@ -57,7 +57,7 @@ namespace Calvelin.Scaner.SS
 					FileItemTags.Add(node.GetFileItemTags());
 
 				string fileLine;
-				while ((fileLine = hFile.ReadLine()) != null)   // Read a Lise form file
+				while ((fileLine = hFile.ReadLine()) != null)   // Read a line from the file
 				{
 					// The first tab field is the tag that picks the owning node. Every node whose
 					// tag list contains it gets the whole line. Nodes that return null tags never

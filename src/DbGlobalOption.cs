@@ -73,7 +73,7 @@ namespace Calvelin.Scaner.SS
 		}
 		#endregion
 
-		#region Target access fucntion
+		#region Target access function
 		public override void WriteToTarget(BackgroundWorker worker, DoWorkEventArgs e, Remote rmt)
 		{
 			// Each setting goes as its own command. BandPlan is sent first in both directions.

@@ -350,7 +350,7 @@ namespace Calvelin.Scaner.SS
 		}
 
 		//----------------------------------
-		//	overriden
+		//	overridden
 		//----------------------------------
 		protected override void Setup()
 		{
@@ -509,7 +509,7 @@ namespace Calvelin.Scaner.SS
 		}
 
 		//--------------------------------
-		//	overriden
+		//	overridden
 		//--------------------------------
 		protected override void Setup()
 		{
